@@ -12,10 +12,10 @@ public class race_scene
 	public GUI_element gui = new GUI_element();
 	public CarControllerV2 car;
 	public finish_chekPoint[] gates = new finish_chekPoint[4];
-	public Collider player;
-	public Collider[] bots = new Collider[3];
 	public float speed;
 	
+	Collider player;
+	Collider[] bots = new Collider[3];
 	int[] bot_next_gate = new int[3];
 	
 	public race_scene ()

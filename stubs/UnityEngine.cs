@@ -79,14 +79,12 @@ namespace UnityEngine
 		public float r;
 		public float g;
 		public float b;
-		public float a;
 		
-		public Color (float r, float g, float b, float a = 1)
+		public Color (float r, float g, float b)
 		{
 			this.r = r;
 			this.g = g;
 			this.b = b;
-			this.a = a;
 		}
 		
 		public static Color yellow { get { return new Color(1, 0.92f, 0.016f); } }
