@@ -403,6 +403,8 @@ public class GUI_element : MonoBehaviour
 		{
 			finish = true;
 			script_player[index_car].canControl = false;
+			drift_point += drift_point_temporarily;
+			drift_point_temporarily = 0;
 			
 			if(PlayerPrefs.GetInt("mode_race") == 0)
 			{
@@ -487,6 +489,8 @@ public class GUI_element : MonoBehaviour
 		{
 			finish = true;
 			script_player[index_car].canControl = false;
+			drift_point += drift_point_temporarily;
+			drift_point_temporarily = 0;
 			
 			if(point_drift < drift_point)
 			{
@@ -548,7 +552,7 @@ public class GUI_element : MonoBehaviour
 		
 		// Drift points build up in drift_point_temporarily only while drift.drift_go is set and
 		// Speed is above half_speed. Drift mode earns at full speed and the other modes at half.
-		if(drift.drift_go && CarControllerV2.half_speed < CarControllerV2.Speed)
+		if(drift.drift_go && CarControllerV2.half_speed < CarControllerV2.Speed && !finish)
 		{
 			if(PlayerPrefs.GetInt("mode_race") == 2)
 			{
@@ -567,8 +571,7 @@ public class GUI_element : MonoBehaviour
 		}
 		else
 		{
-			// Pending points are banked only after that grace second. Points still pending when
-			// the race ends are not counted in the payout.
+			// Pending points are banked after that grace second, or at the finish before the payout.
 			drift_point += drift_point_temporarily;
 			drift_point_temporarily = 0;
 		}

@@ -187,7 +187,7 @@ public class race_tests : race_test
 	}
 	
 	[Fact]
-	public void drift_points_build_above_half_speed_and_are_banked_after_a_second ()
+	public void drift_points_build_above_half_speed_and_are_banked_after_a_second_or_at_the_finish ()
 	{
 		race_scene scene = start(0, 0);
 		scene.wait(3.6f);
@@ -207,6 +207,19 @@ public class race_tests : race_test
 		scene.wait(0.2f);
 		Assert.Contains("label 100", GUI.drawn);
 		Assert.DoesNotContain("label Drift", GUI.drawn);
+		
+		slide(scene, 100, 1);
+		drive_gates(scene, 9);
+		scene.wait(2.1f);
+		Assert.Contains("label Drift: 150", GUI.drawn);
+		Assert.Contains("label + 30 $", GUI.drawn);
+		
+		scene = start(0, 2);
+		scene.wait(3.6f);
+		slide(scene, 100, 60);
+		Assert.Equal(5988, PlayerPrefs.GetFloat("your_point_drift_0"));
+		scene.wait(2.1f);
+		Assert.Contains("label Your point drift: 5988", GUI.drawn);
 	}
 	
 	[Fact]
