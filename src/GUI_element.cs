@@ -47,7 +47,7 @@ public class GUI_element : MonoBehaviour
 	private float time_to_race_ss;
 	private float time_to_race_mm;
 	
-	private float current_lap;
+	private float chec_point_start;
 	private float timer_drift;
 	
 	private float drift_point;
@@ -381,7 +381,7 @@ public class GUI_element : MonoBehaviour
 		chec_point_bot_2 = 4 * laps;
 		chec_point_bot_3 = 4 * laps;
 		
-		current_lap = chec_point;
+		chec_point_start = chec_point;
 		
 		finish = false;
 		
@@ -629,8 +629,8 @@ public class GUI_element : MonoBehaviour
 			
 			text.normal.textColor = Color.white;
 			// Checkpoints passed shown over the total: with chec_point = 8 at the start,
-			// current_lap = 8 and the display reads 0/9.
-			GUI.Label(new Rect(Screen.width/6.5f, Screen.height*0.01f, Screen.width/5, Screen.height/10), (chec_point - current_lap) * -1 + "/" + (current_lap + 1) ,text);
+			// chec_point_start = 8 and the display reads 0/9.
+			GUI.Label(new Rect(Screen.width/6.5f, Screen.height*0.01f, Screen.width/5, Screen.height/10), (chec_point - chec_point_start) * -1 + "/" + (chec_point_start + 1) ,text);
 			
 			text.fontSize = Screen.width/30;
 			
@@ -651,7 +651,7 @@ public class GUI_element : MonoBehaviour
 			text.fontSize = Screen.width/25;
 			
 			text.normal.textColor = Color.white;
-			GUI.Label(new Rect(Screen.width/6.5f, Screen.height*0.01f, Screen.width/5, Screen.height/10), (chec_point - current_lap) * -1 + "/" + (current_lap + 1) ,text);
+			GUI.Label(new Rect(Screen.width/6.5f, Screen.height*0.01f, Screen.width/5, Screen.height/10), (chec_point - chec_point_start) * -1 + "/" + (chec_point_start + 1) ,text);
 			
 			text.fontSize = Screen.width/30;
 			
