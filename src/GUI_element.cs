@@ -528,8 +528,8 @@ public class GUI_element : MonoBehaviour
 			summa_prize = prize_for_drift_bonus + prize_for_drift;
 		}
 		
-		// timer_start is set to 3.5 so the on-screen Floor shows 3, 2, 1 for a full second each
-		// before control and the three bots are released together.
+		// timer_start is set to 3.5, so the on-screen Floor shows 3 for half a second, then 2, 1 and
+		// 0 for a second each, before control and the three bots are released together.
 		if(timer_start > 0)
 		{
 			timer_start -= Time.deltaTime;
